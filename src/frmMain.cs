@@ -562,8 +562,6 @@ namespace PrzesunVAT
             }
 
             OleDbCommand ocRead = null;
-            OleDbDataReader myReader = null;
-            Microsoft.Win32.RegistryKey rKey = null;
             DateTime dToDay = DateTime.Today;
             DateTime dDateDeadline = DateTime.ParseExact("2010-08-30", "yyyy-MM-dd", new CultureInfo("pl-PL", true));
 
@@ -576,7 +574,6 @@ namespace PrzesunVAT
             string strPodmiotNIPRach = String.Empty;
             string strSQL = String.Empty;
             object nul = null;
-            int nTmpVal = 0;
             try
             {
                 // Any exception in loading shows an error and closes the window.
@@ -671,112 +668,7 @@ namespace PrzesunVAT
 
 
 
-                m_bProcessing = true;
-                this.Cursor = Cursors.WaitCursor;
-                lWait.Visible = true;
-                this.Refresh();
-                using (ocRead = new OleDbCommand())
-                {
-                    ocRead.Connection = m_Connection;
-                    strSQL = "SELECT te_Id, (CASE te_Rodzaj WHEN 1 THEN ('ZAK - ' + te_Nazwa) WHEN 0 THEN ('SPD - ' + te_Nazwa) ELSE te_Nazwa END) AS w_Nazwa";
-                    strSQL += " FROM sl_TypEwidVAT";
-                    strSQL += " ORDER BY te_Rodzaj, te_CzyKorekty DESC, te_Nazwa";
-                    ocRead.CommandText = strSQL;
-                    myReader = ocRead.ExecuteReader();
-                    tcmbEwidencjaVAT.Items.Clear();
-
-                    tcmbEwidencjaVAT.Items.Add(new ComboItem("Wybierz ewidencję VAT", 0));
-                    while (myReader.Read())
-                        tcmbEwidencjaVAT.Items.Add(new ComboItem(myReader.GetString(1), myReader.GetValue(0)));
-
-                    myReader.Close();
-                }
-
-                tcmbDataOdliczenia.Items.Clear();
-                // The months offered run from 5 months back to 15 months ahead of today. Each
-                // item's Value holds the full DateTime.
-                for (int i = -5; i <= 15; i++)
-                {
-                    tcmbDataOdliczenia.Items.Add(new ComboItem(DateTime.Today.AddMonths(i).ToString("yyyy / MM", new CultureInfo("pt-BR")), DateTime.Today.AddMonths(i)));
-                }
-                ReadParameters();
-
-                // While m_bLoad is set, the change handlers return at once, so setting the combos
-                // and the text box below triggers no reload or filter.
-                m_bLoad = true;
-                // Item 0 is the "Wybierz ewidencję VAT" placeholder with value 0. The first load
-                // queries register type 0.
-                tcmbEwidencjaVAT.SelectedIndex = 0;
-                DateTime d;
-                // With the default offset of -1, the previous month is preselected. If the stored
-                // offset falls outside -5..15, nothing is selected and no month filter applies.
-                DateTime dt = DateTime.Today.AddMonths(m_nDataOdliczeniaOffset);
-                for (int i = 0; i < tcmbDataOdliczenia.Items.Count; i++)
-                {
-                    d = DateTime.Today;
-                    // The Value is parsed back from its string form. If parsing fails, d stays
-                    // DateTime.MinValue.
-                    DateTime.TryParse(((ComboItem)tcmbDataOdliczenia.Items[i]).Value.ToString(), out d);
-                    if (d.Year == dt.Year && d.Month == dt.Month)
-                    {
-                        tcmbDataOdliczenia.SelectedIndex = i;
-                        break;
-                    }
-                }
-                
-                txtNrDokumentu.Text = m_strNumerDok;
-                m_bLoad = false;
-
-                // The filter and the column styles both need the DataView, so the data is bound
-                // first.
-                myResultGrid.DataSource = PobierzDane();
-                Filtruj();
-                mnAdres.Visible = m_bAdresVisible;
-                mnNazwa.Visible = m_bNazwaVisible;
-                mnMiasto.Visible = m_bMiastoVisible;
-
-                FormatujSiatke(myResultGrid);
-
-                this.ActiveControl = myResultGrid;
-                myResultGrid.Focus();
-                
-                // Events
-                myResultGrid.SortChanged+=new System.EventHandler(SortChanged);
-                // Item 2 is "&3 Data wpisu". This sets the starting sort to the entry date.
-                SortList(mnUporzadkuj.DropDownItems[2], null);
-
-                m_bProcessing = false;
-                this.Cursor = Cursors.Default;
-                lWait.Visible = false;
-                this.Refresh();
-
-
-                // Odczytaj wymiary okna aplikacji z rejestru
-                rKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(ControlTools.AppRegistryKey + "\\ListaDokumentow");
-                // A missing State value counts as Normal. The saved bounds are used only when the
-                // window is not maximized.
-                nul = rKey.GetValue("State", FormWindowState.Normal);
-                if ((FormWindowState)nul == FormWindowState.Maximized)
-                    this.WindowState = FormWindowState.Maximized;
-                else
-                {
-                    // If no position is stored, the window is centred on the primary screen.
-                    nul = rKey.GetValue("X", (Screen.PrimaryScreen.Bounds.Width - this.Width) / 2);
-                    if (Int32.TryParse(nul.ToString(), out nTmpVal))
-                        this.Left = nTmpVal;
-
-                    nul = rKey.GetValue("Y", (Screen.PrimaryScreen.Bounds.Height - this.Height) / 2);
-                    if (Int32.TryParse(nul.ToString(), out nTmpVal))
-                        this.Top = nTmpVal;
-
-                    nul = rKey.GetValue("Width", 800);
-                    if (Int32.TryParse(nul.ToString(), out nTmpVal))
-                        this.Width = nTmpVal;
-
-                    nul = rKey.GetValue("Height", 360);
-                    if (Int32.TryParse(nul.ToString(), out nTmpVal))
-                        this.Height= nTmpVal;
-                }
+                WczytajDane();
 
             }
             catch (Exception E)
@@ -785,6 +677,127 @@ namespace PrzesunVAT
                 Close();
             }
 
+        }
+
+        /// <summary>
+        /// Loads the registers, the months, the parameters and the list, formats the grid and
+        /// places the window; runs after the licence check.
+        /// </summary>
+        private void WczytajDane()
+        {
+            OleDbCommand ocRead = null;
+            string strSQL = String.Empty;
+            object nul = null;
+            OleDbDataReader myReader = null;
+            Microsoft.Win32.RegistryKey rKey = null;
+            int nTmpVal = 0;
+
+            m_bProcessing = true;
+            this.Cursor = Cursors.WaitCursor;
+            lWait.Visible = true;
+            this.Refresh();
+            using (ocRead = new OleDbCommand())
+            {
+                ocRead.Connection = m_Connection;
+                strSQL = "SELECT te_Id, (CASE te_Rodzaj WHEN 1 THEN ('ZAK - ' + te_Nazwa) WHEN 0 THEN ('SPD - ' + te_Nazwa) ELSE te_Nazwa END) AS w_Nazwa";
+                strSQL += " FROM sl_TypEwidVAT";
+                strSQL += " ORDER BY te_Rodzaj, te_CzyKorekty DESC, te_Nazwa";
+                ocRead.CommandText = strSQL;
+                myReader = ocRead.ExecuteReader();
+                tcmbEwidencjaVAT.Items.Clear();
+
+                tcmbEwidencjaVAT.Items.Add(new ComboItem("Wybierz ewidencję VAT", 0));
+                while (myReader.Read())
+                    tcmbEwidencjaVAT.Items.Add(new ComboItem(myReader.GetString(1), myReader.GetValue(0)));
+
+                myReader.Close();
+            }
+
+            tcmbDataOdliczenia.Items.Clear();
+            // The months offered run from 5 months back to 15 months ahead of today. Each
+            // item's Value holds the full DateTime.
+            for (int i = -5; i <= 15; i++)
+            {
+                tcmbDataOdliczenia.Items.Add(new ComboItem(DateTime.Today.AddMonths(i).ToString("yyyy / MM", new CultureInfo("pt-BR")), DateTime.Today.AddMonths(i)));
+            }
+            ReadParameters();
+
+            // While m_bLoad is set, the change handlers return at once, so setting the combos
+            // and the text box below triggers no reload or filter.
+            m_bLoad = true;
+            // Item 0 is the "Wybierz ewidencję VAT" placeholder with value 0. The first load
+            // queries register type 0.
+            tcmbEwidencjaVAT.SelectedIndex = 0;
+            DateTime d;
+            // With the default offset of -1, the previous month is preselected. If the stored
+            // offset falls outside -5..15, nothing is selected and no month filter applies.
+            DateTime dt = DateTime.Today.AddMonths(m_nDataOdliczeniaOffset);
+            for (int i = 0; i < tcmbDataOdliczenia.Items.Count; i++)
+            {
+                d = DateTime.Today;
+                // The Value is parsed back from its string form. If parsing fails, d stays
+                // DateTime.MinValue.
+                DateTime.TryParse(((ComboItem)tcmbDataOdliczenia.Items[i]).Value.ToString(), out d);
+                if (d.Year == dt.Year && d.Month == dt.Month)
+                {
+                    tcmbDataOdliczenia.SelectedIndex = i;
+                    break;
+                }
+            }
+            
+            txtNrDokumentu.Text = m_strNumerDok;
+            m_bLoad = false;
+
+            // The filter and the column styles both need the DataView, so the data is bound
+            // first.
+            myResultGrid.DataSource = PobierzDane();
+            Filtruj();
+            mnAdres.Visible = m_bAdresVisible;
+            mnNazwa.Visible = m_bNazwaVisible;
+            mnMiasto.Visible = m_bMiastoVisible;
+
+            FormatujSiatke(myResultGrid);
+
+            this.ActiveControl = myResultGrid;
+            myResultGrid.Focus();
+            
+            // Events
+            myResultGrid.SortChanged+=new System.EventHandler(SortChanged);
+            // Item 2 is "&3 Data wpisu". This sets the starting sort to the entry date.
+            SortList(mnUporzadkuj.DropDownItems[2], null);
+
+            m_bProcessing = false;
+            this.Cursor = Cursors.Default;
+            lWait.Visible = false;
+            this.Refresh();
+
+
+            // Odczytaj wymiary okna aplikacji z rejestru
+            rKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(ControlTools.AppRegistryKey + "\\ListaDokumentow");
+            // A missing State value counts as Normal. The saved bounds are used only when the
+            // window is not maximized.
+            nul = rKey.GetValue("State", FormWindowState.Normal);
+            if ((FormWindowState)nul == FormWindowState.Maximized)
+                this.WindowState = FormWindowState.Maximized;
+            else
+            {
+                // If no position is stored, the window is centred on the primary screen.
+                nul = rKey.GetValue("X", (Screen.PrimaryScreen.Bounds.Width - this.Width) / 2);
+                if (Int32.TryParse(nul.ToString(), out nTmpVal))
+                    this.Left = nTmpVal;
+
+                nul = rKey.GetValue("Y", (Screen.PrimaryScreen.Bounds.Height - this.Height) / 2);
+                if (Int32.TryParse(nul.ToString(), out nTmpVal))
+                    this.Top = nTmpVal;
+
+                nul = rKey.GetValue("Width", 800);
+                if (Int32.TryParse(nul.ToString(), out nTmpVal))
+                    this.Width = nTmpVal;
+
+                nul = rKey.GetValue("Height", 360);
+                if (Int32.TryParse(nul.ToString(), out nTmpVal))
+                    this.Height= nTmpVal;
+            }
         }
 
         private void ReadParameters()
