@@ -1132,8 +1132,8 @@ namespace PrzesunVAT
 
             myResultGrid.dataView = null;
             myResultGrid.DataSource = PobierzDane();
-            myResultGrid.SafeSelect("ev_Id", nCurrentId.ToString());
             Filtruj();
+            myResultGrid.SafeSelect("ev_Id", nCurrentId.ToString());
 
             // Reapplies the sort to the new data by mapping the 1-based SortedColumn back to its
             // menu item.

@@ -141,6 +141,10 @@ namespace Sirius
             {
                 m_dataView = (DataView)DataSource;
                 m_dataView.Sort = SortExpression();
+                // A read-only grid offers no new row (Mono's DataGrid would start editing one in
+                // an empty list).
+                if (ReadOnly)
+                    m_dataView.AllowNew = false;
             }
             base.OnDataSourceChanged(e);
         }
