@@ -1160,9 +1160,9 @@ namespace PrzesunVAT
                     mnMiasto.Visible = m_bMiastoVisible;
                     // Indexes 4, 5 and 6 are the Nazwa, Adres and Miasto menu items. If the column
                     // being sorted on has just been hidden, the sort falls back to Data wpisu.
-                    if (myResultGrid.SortedColumn - 1 == 4 && !mnNazwa.Visible
-                        || myResultGrid.SortedColumn - 1 == 5 && !mnAdres.Visible
-                        || myResultGrid.SortedColumn - 1 == 6 && !mnMiasto.Visible)
+                    if (myResultGrid.SortedColumn - 1 == 4 && !mnNazwa.Available
+                        || myResultGrid.SortedColumn - 1 == 5 && !mnAdres.Available
+                        || myResultGrid.SortedColumn - 1 == 6 && !mnMiasto.Available)
                         SortList(mnUporzadkuj.DropDownItems[2], null);
                     FormatujSiatke(myResultGrid);
                 }

@@ -128,7 +128,9 @@ namespace Sirius
 
         private void TableStylesChanged(object sender, System.ComponentModel.CollectionChangeEventArgs e)
         {
-            if (m_nRowHeight > 0)
+            // A style change over an empty list fails in Mono's DataGrid (it ends an edit of a row
+            // that does not exist), so the height waits for rows; OnDataSourceChanged applies it.
+            if (m_nRowHeight > 0 && Count > 0)
             {
                 foreach (DataGridTableStyle ts in TableStyles)
                     ts.PreferredRowHeight = m_nRowHeight;
@@ -147,6 +149,7 @@ namespace Sirius
                     m_dataView.AllowNew = false;
             }
             base.OnDataSourceChanged(e);
+            TableStylesChanged(this, null);
         }
 
         protected override void OnHandleDestroyed(EventArgs e)
