@@ -37,10 +37,7 @@ namespace PrzesunVAT.Tests
             Assert.AreEqual(DateTime.Today.AddMonths(-1).ToString("yyyy / MM", CultureInfo.InvariantCulture), miesiace.Text);
             Assert.AreEqual("KFS", Kontrolka<ToolStripTextBox>("txtNrDokumentu").Text);
 
-            string naglowki = "";
-            foreach (DataGridColumnStyle cs in grid.TableStyles[0].GridColumnStyles)
-                naglowki += cs.HeaderText + "|";
-            Assert.AreEqual("|Data odliczenia|Dokument|Data wpisu|NIP|Nazwa|Adres|Miasto|", naglowki);
+            Assert.AreEqual("|Data odliczenia|Dokument|Data wpisu|NIP|Nazwa|Adres|Miasto|", Naglowki());
             Assert.AreEqual("mnDataWpisu mnRosnaco", Sortowanie());
         }
 

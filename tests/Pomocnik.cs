@@ -77,10 +77,7 @@ namespace PrzesunVAT.Tests
             ((Button)f.Controls[name]).PerformClick();
         }
     }
-}
 
-namespace PrzesunVAT.Tests
-{
     /// <summary>
     /// Tests behind the licence check: own VAT registers (901 kind 1, 902 kind 0, 903 other) and
     /// entries, frmMain opened over them with WczytajDane in place of FrmMainLoad.
@@ -167,6 +164,15 @@ namespace PrzesunVAT.Tests
                 if (Kontrolka<ToolStripMenuItem>(name).Checked)
                     wynik += name + " ";
             return wynik.Trim();
+        }
+
+        // The grid's column headers, the tick column's empty one first.
+        protected string Naglowki()
+        {
+            string wynik = "";
+            foreach (DataGridColumnStyle cs in grid.TableStyles[0].GridColumnStyles)
+                wynik += cs.HeaderText + "|";
+            return wynik;
         }
 
         // The visible rows' values of a column, in the grid's order.

@@ -6,14 +6,6 @@ namespace PrzesunVAT.Tests
 {
     public class UstawieniaTests : ZBaza
     {
-        string Naglowki()
-        {
-            string wynik = "";
-            foreach (DataGridColumnStyle cs in grid.TableStyles[0].GridColumnStyles)
-                wynik += cs.HeaderText + "|";
-            return wynik;
-        }
-
         // Opens Parametry from the main menu; the action sets the dialog, then the button is clicked.
         void Parametry(string kolumna, bool widoczna, string przycisk)
         {
