@@ -75,7 +75,7 @@ namespace PrzesunVAT
             try
             {
                 strConnection = A_Con.ConnectionString;
-                if (!strConnection[strConnection.Length - 1].Equals(";"))
+                if (!strConnection[strConnection.Length - 1].Equals(';'))
                     strConnection += ";";
                 // Extends the ADODB connection string with a timeout and a language for the OleDb
                 // connection.
@@ -798,6 +798,7 @@ namespace PrzesunVAT
                 if (Int32.TryParse(nul.ToString(), out nTmpVal))
                     this.Height= nTmpVal;
             }
+            rKey.Close();
         }
 
         private void ReadParameters()
@@ -844,6 +845,7 @@ namespace PrzesunVAT
 
                 nul = rKey.GetValue("DataPrzesuniecia", m_nDataPrzesunieciaOffset);
                 Int32.TryParse(nul.ToString(), out m_nDataPrzesunieciaOffset);
+                rKey.Close();
             }
         }
 
@@ -884,6 +886,7 @@ namespace PrzesunVAT
                         rKey.SetValue("Width", this.Width);
                         rKey.SetValue("Height", this.Height);
                     }
+                    rKey.Close();
                 }
             }
 
@@ -895,6 +898,7 @@ namespace PrzesunVAT
             {
                 // The row height is saved in every state.
                 rKey.SetValue("RowHeight", myResultGrid.RowHeight);
+                rKey.Close();
             }
         }
 
@@ -1135,9 +1139,8 @@ namespace PrzesunVAT
             Filtruj();
             myResultGrid.SafeSelect("ev_Id", nCurrentId.ToString());
 
-            // Reapplies the sort to the new data by mapping the 1-based SortedColumn back to its
-            // menu item.
-            SortList(mnUporzadkuj.DropDownItems[myResultGrid.SortedColumn - 1], null);
+            // Reapplies the sort to the new data.
+            myResultGrid.MakeSort();
 
             m_bProcessing = false;
             lWait.Visible = false;
@@ -1158,13 +1161,17 @@ namespace PrzesunVAT
                     mnAdres.Visible = m_bAdresVisible;
                     mnNazwa.Visible = m_bNazwaVisible;
                     mnMiasto.Visible = m_bMiastoVisible;
-                    // Indexes 4, 5 and 6 are the Nazwa, Adres and Miasto menu items. If the column
-                    // being sorted on has just been hidden, the sort falls back to Data wpisu.
-                    if (myResultGrid.SortedColumn - 1 == 4 && !mnNazwa.Available
-                        || myResultGrid.SortedColumn - 1 == 5 && !mnAdres.Available
-                        || myResultGrid.SortedColumn - 1 == 6 && !mnMiasto.Available)
+                    // If the column being sorted on has just been hidden, the sort falls back to
+                    // Data wpisu.
+                    if (mnNazwa.Checked && !mnNazwa.Available
+                        || mnAdres.Checked && !mnAdres.Available
+                        || mnMiasto.Checked && !mnMiasto.Available)
                         SortList(mnUporzadkuj.DropDownItems[2], null);
                     FormatujSiatke(myResultGrid);
+                    // The sorted column may have moved, so it is found again by its checked item.
+                    foreach (ToolStripMenuItem mi in mnUporzadkuj.DropDownItems)
+                        if (mi.Checked)
+                            SortList(mi, null);
                 }
             }
 
@@ -1267,8 +1274,8 @@ namespace PrzesunVAT
                         continue;
 
                     // SortedColumn is 1-based and counts only columns with a header, so the
-                    // untitled tick column is skipped. Sort menu item i therefore stands for
-                    // SortedColumn i + 1, as long as the menu order follows the column order.
+                    // untitled tick column is skipped. The available sort menu items follow the
+                    // shown columns in order, so SortChanged counts only those.
                     iCol++;
                     if (cs.HeaderText == strName)
                     {
@@ -1285,9 +1292,10 @@ namespace PrzesunVAT
 
         private void SortChanged(Object sender, EventArgs arg)
         {
+            int iItem = 0;
             for (int i = 0; i < mnUporzadkuj.DropDownItems.Count; i++)
             {
-                if (i == myResultGrid.SortedColumn - 1)
+                if (mnUporzadkuj.DropDownItems[i].Available && ++iItem == myResultGrid.SortedColumn)
                     ((ToolStripMenuItem)mnUporzadkuj.DropDownItems[i]).Checked = true;
                 else
                     ((ToolStripMenuItem)mnUporzadkuj.DropDownItems[i]).Checked = false;
@@ -1508,6 +1516,7 @@ namespace PrzesunVAT
             nul = rKey.GetValue("RowHeight", nTmpVal);
             Int32.TryParse(nul.ToString(), out nTmpVal);
             gv.RowHeight = nTmpVal;
+            rKey.Close();
 
             // The old styles are removed before the new style is added, so only one table style is
             // active.
@@ -1553,8 +1562,9 @@ namespace PrzesunVAT
 
             if (txtNrDokumentu.Text.Trim().Length > 0)
             {
-                // Quotes are doubled so that the typed text stays one RowFilter string literal.
-                strFilter += " AND (ev_NrDokumentu LIKE '%" + txtNrDokumentu.Text.Trim().Replace("'", "''") + "%')";
+                // Quotes are doubled so that the typed text stays one RowFilter string literal, and
+                // brackets and wildcards are bracketed so that LIKE takes them as plain characters.
+                strFilter += " AND (ev_NrDokumentu LIKE '%" + System.Text.RegularExpressions.Regex.Replace(txtNrDokumentu.Text.Trim().Replace("'", "''"), @"[\[\]*%]", "[$0]") + "%')";
             }
 
             myResultGrid.dataView.RowFilter = strFilter;

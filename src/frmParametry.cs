@@ -107,6 +107,7 @@ namespace PrzesunVAT
                         break;
                     }
                 }
+                rkey.Close();
             }
         }
 
@@ -140,6 +141,7 @@ namespace PrzesunVAT
                 ival = 1;
                 Int32.TryParse(((ComboItem)cmbDataPrzesuniecia.SelectedItem).Value.ToString(), out ival);
                 rkey.SetValue("DataPrzesuniecia", ival);
+                rkey.Close();
             }
         }
     }

@@ -37,6 +37,19 @@ namespace PrzesunVAT.Tests
             Parametry("chKolumnaNazwa", false, "cmdCancel");
             Assert.AreEqual("|Data odliczenia|Dokument|Data wpisu|NIP|Nazwa|Miasto|", Naglowki());
             Assert.AreEqual(1, Registry.CurrentUser.OpenSubKey(ControlTools.AppRegistryKey + @"\Parametry").GetValue("KolumnaNazwa"));
+
+            // A column hidden before the sorted one: the sort, its item and refreshes stay on it.
+            Parametry("chKolumnaAdres", true, "cmdOK");
+            Kontrolka<ToolStripMenuItem>("mnMiasto").PerformClick();
+            Parametry("chKolumnaNazwa", false, "cmdOK");
+            Kontrolka<ToolStripMenuItem>("mnMalejaco").PerformClick();
+            Assert.AreEqual("mnMiasto mnMalejaco", Sortowanie());
+            Assert.AreEqual("ev_MiastoKh DESC", grid.dataView.Sort);
+            Kontrolka<ToolStripMenuItem>("mnAdres").PerformClick();
+            Kontrolka<ToolStripMenuItem>("mnOdswiez").PerformClick();
+            Kontrolka<ToolStripMenuItem>("mnOdswiez").PerformClick();
+            Assert.AreEqual("mnAdres mnMalejaco", Sortowanie());
+            Assert.AreEqual("ev_UlicaKh DESC", grid.dataView.Sort);
         }
 
         [Test]
